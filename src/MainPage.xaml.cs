@@ -9,6 +9,8 @@ using System.Threading;
 using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Phone.Controls;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
 
 #endregion
 
@@ -1797,6 +1799,17 @@ namespace ScientificCalculator
          * is invalid */
         private void PlayBeep()
         {
+            // A tenth of a second of an 880 Hz tone, as 16-bit mono samples
+            const int iSampleRate = 22050;
+            byte[] beepBuffer = new byte[iSampleRate / 10 * 2];
+            for (int iSample = 0; iSample < beepBuffer.Length / 2; iSample++)
+            {
+                short sSample = (short)(short.MaxValue / 2 * Math.Sin(2 * Math.PI * 880 * iSample / iSampleRate));
+                beepBuffer[2 * iSample] = (byte)sSample;
+                beepBuffer[2 * iSample + 1] = (byte)(sSample >> 8);
+            }
+            FrameworkDispatcher.Update();
+            new SoundEffect(beepBuffer, iSampleRate, AudioChannels.Mono).Play();
         }
 
         /* This method successfully simulates a proper arithmetic circuit for a general 
