@@ -313,6 +313,7 @@ namespace ScientificCalculator
             m_bShiftPressed = false;
             ShiftPressedDisplay.Text = ""; 		
             m_bSecondaryAlreadyUpdated = false;
+            m_bSingleOperandOperator = false;
             m_sOperatorThree = m_sNull;
             m_dOperandThree = 0;
             m_bPrecedence = false;
@@ -1109,6 +1110,7 @@ namespace ScientificCalculator
                 }
 
                 SetSecondaryAlreadyUpdatedFlag(true);
+                m_bSingleOperandOperator = true;
             }
             else
             {
@@ -1145,6 +1147,7 @@ namespace ScientificCalculator
                 }
 
                 SetSecondaryAlreadyUpdatedFlag(true);
+                m_bSingleOperandOperator = true;
             }
             else
             {
@@ -1203,6 +1206,7 @@ namespace ScientificCalculator
                 }
 
                 SetSecondaryAlreadyUpdatedFlag(true);
+                m_bSingleOperandOperator = true;
             }
             else
             {
@@ -1256,6 +1260,7 @@ namespace ScientificCalculator
                 }
 
                 SetSecondaryAlreadyUpdatedFlag(true);
+                m_bSingleOperandOperator = true;
             }
             else
             {
@@ -1312,6 +1317,7 @@ namespace ScientificCalculator
                 }
 
                 SetSecondaryAlreadyUpdatedFlag(true);
+                m_bSingleOperandOperator = true;
             }
             else
             {
@@ -1346,6 +1352,7 @@ namespace ScientificCalculator
                 }
 
                 SetSecondaryAlreadyUpdatedFlag(true);
+                m_bSingleOperandOperator = true;
             }
             else
             {
@@ -1379,6 +1386,7 @@ namespace ScientificCalculator
                 }
 
                 SetSecondaryAlreadyUpdatedFlag(true);
+                m_bSingleOperandOperator = true;
             }
             else
             {
@@ -1428,6 +1436,7 @@ namespace ScientificCalculator
                 }
 
                 SetSecondaryAlreadyUpdatedFlag(true);
+                m_bSingleOperandOperator = true;
             }
             else
             {
