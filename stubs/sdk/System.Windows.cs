@@ -56,10 +56,10 @@ namespace System.Windows
                     {
                         property.SetValue(element, attribute.Value, null);
                     }
-                    EventInfo click = element.GetType().GetEvent(attribute.Name.LocalName);
-                    if (click != null)
+                    EventInfo handlerEvent = element.GetType().GetEvent(attribute.Name.LocalName);
+                    if (handlerEvent != null)
                     {
-                        click.AddEventHandler(element, Delegate.CreateDelegate(click.EventHandlerType, page, attribute.Value));
+                        handlerEvent.AddEventHandler(element, Delegate.CreateDelegate(handlerEvent.EventHandlerType, page, attribute.Value));
                     }
                 }
             }
