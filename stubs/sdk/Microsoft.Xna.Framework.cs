@@ -17,8 +17,7 @@ namespace Microsoft.Xna.Framework.Audio
 {
     public enum AudioChannels
     {
-        Mono = 1,
-        Stereo = 2
+        Mono = 1
     }
 
     public sealed class SoundEffect
