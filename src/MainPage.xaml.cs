@@ -490,6 +490,9 @@ namespace ScientificCalculator
                 // Marks the secondary display as composed, so the next binary operator appends
                 // only its own symbol.
                 SetSecondaryAlreadyUpdatedFlag(true);
+                // Marks the result as a finished operand, which the next operator takes as its
+                // left operand.
+                m_bSingleOperandOperator = true;
             }
             else
             {
@@ -1110,7 +1113,6 @@ namespace ScientificCalculator
                 }
 
                 SetSecondaryAlreadyUpdatedFlag(true);
-                m_bSingleOperandOperator = true;
             }
             else
             {
@@ -1147,7 +1149,6 @@ namespace ScientificCalculator
                 }
 
                 SetSecondaryAlreadyUpdatedFlag(true);
-                m_bSingleOperandOperator = true;
             }
             else
             {
@@ -1206,7 +1207,6 @@ namespace ScientificCalculator
                 }
 
                 SetSecondaryAlreadyUpdatedFlag(true);
-                m_bSingleOperandOperator = true;
             }
             else
             {
@@ -1260,7 +1260,6 @@ namespace ScientificCalculator
                 }
 
                 SetSecondaryAlreadyUpdatedFlag(true);
-                m_bSingleOperandOperator = true;
             }
             else
             {
@@ -1317,7 +1316,6 @@ namespace ScientificCalculator
                 }
 
                 SetSecondaryAlreadyUpdatedFlag(true);
-                m_bSingleOperandOperator = true;
             }
             else
             {
@@ -1352,7 +1350,6 @@ namespace ScientificCalculator
                 }
 
                 SetSecondaryAlreadyUpdatedFlag(true);
-                m_bSingleOperandOperator = true;
             }
             else
             {
@@ -1386,7 +1383,6 @@ namespace ScientificCalculator
                 }
 
                 SetSecondaryAlreadyUpdatedFlag(true);
-                m_bSingleOperandOperator = true;
             }
             else
             {
@@ -1436,7 +1432,6 @@ namespace ScientificCalculator
                 }
 
                 SetSecondaryAlreadyUpdatedFlag(true);
-                m_bSingleOperandOperator = true;
             }
             else
             {
