@@ -1755,8 +1755,8 @@ namespace ScientificCalculator
             }
             double factValue = 1.0;
             // Multiplies 2 through n. For example, 5 gives 2x3x4x5=120, and 0 and 1 give 1. Above
-            // 170 the product overflows to Infinity.
-            for (double i = 2.0; i < (nfloor + 1.0); i++)
+            // 170 the product overflows to Infinity, which ends the loop.
+            for (double i = 2.0; i < (nfloor + 1.0) && !double.IsInfinity(factValue); i++)
             {
                 factValue *= i;
             }
