@@ -2089,6 +2089,21 @@ namespace ScientificCalculator
 
         private void ButtonCloseBracket_Click(object sender, RoutedEventArgs e)
         {
+            // A ')' closes a bracket that the user opened, so the hidden brackets of the powers
+            // and roots pending inside it are closed first, as '=' does. The exponent is shown
+            // before, as the primary display then holds the power's result.
+            if (!m_bError && (m_sOperatorPressed.Equals(m_sPowOperator) || m_sOperatorPressed.Equals(m_sRootOperator)))
+            {
+                if (!m_bSecondaryAlreadyUpdated)
+                {
+                    UpdateSecondaryDisplay(SecondaryDisplayBox.Text + PrimaryDisplayBox.Text);
+                    m_bSecondaryAlreadyUpdated = true;
+                }
+                while (m_sOperatorPressed.Equals(m_sPowOperator) || m_sOperatorPressed.Equals(m_sRootOperator))
+                {
+                    CloseBracket(true);
+                }
+            }
             CloseBracket(false);
         }
 
