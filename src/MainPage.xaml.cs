@@ -2112,14 +2112,15 @@ namespace ScientificCalculator
         {
             // bNotFromButton is true when x^y or yroot opens a hidden bracket for its exponent.
             // That bracket skips the "(" in the secondary display, leaves the primary display
-            // alone, and is allowed right after a unary function.
+            // alone, and is allowed right after a unary function or ')'.
             if (!m_bError)
             {
                 // disable opening bracket once single operand operator like x sqaure or cube is pressed
                 if (!m_bSingleOperandOperator || bNotFromButton)
                 {
-                    // disable opening another bracket after pressing close bracket
-                    if (!m_bCloseBracketPressed)
+                    // disable opening another bracket after pressing close bracket, except the
+                    // hidden one of a power raised on the bracket's value
+                    if (!m_bCloseBracketPressed || bNotFromButton)
                     {
                         // The count is raised before both stacks are pushed. Every push here must
                         // stay paired with the decrement and removal in CloseBracket.
