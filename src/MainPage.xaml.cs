@@ -1623,7 +1623,9 @@ namespace ScientificCalculator
                     SecondaryDisplayBox.Text.LastIndexOfAny(cChar, iCurrentStringCount - 1))
                 {
                     dClosedBracketPos = iCurrentStringCount;
-                    while (iCurrentBracketCount > 0)
+                    // A ')' whose '(' is not shown, such as one cut off by the 36-character
+                    // limit, is matched with the start of the text.
+                    while (iCurrentBracketCount > 0 && dClosedBracketPos > 0)
                     {
                         if (SecondaryDisplayBox.Text.LastIndexOf('(', dClosedBracketPos - 1) ==
                             SecondaryDisplayBox.Text.LastIndexOfAny(cChar, dClosedBracketPos - 1))
@@ -1655,7 +1657,7 @@ namespace ScientificCalculator
                 // LastIndexOfAny returns -1 when none is left, which ends the loop.
                 iCurrentStringCount = SecondaryDisplayBox.Text.LastIndexOfAny(cChar, iCurrentStringCount - 1);
             }
-            return dClosedBracketPos;
+            return Math.Max(dClosedBracketPos, 0);
         }
 
         /* This method handles the operation between two numbers and returns the result
