@@ -2031,7 +2031,7 @@ namespace ScientificCalculator
                     }
 
                     // After an operator the new operand starts as "0.".
-                    PrimaryDisplayBox.Text = m_zeroArray[0] + m_sDecimalPoint;
+                    PrimaryDisplayBox.Text = m_sZero + m_sDecimalPoint;
                 }
 
                 m_bOperatorPressed = false;
@@ -2300,9 +2300,7 @@ namespace ScientificCalculator
                     ButtonDEGRAD.Content = "RAD";
                     DegreeOrRadianDisplay.Text = "RAD";
                     DegreeOrRadianDisplay.TextAlignment = TextAlignment.Right;
-                    // Stores the RADIAN constant's value, which GetIsolatedStorageValues reads
-                    // back.
-                    IsolatedStorageSettings.ApplicationSettings["Degree"] = 2;
+                    IsolatedStorageSettings.ApplicationSettings["Degree"] = RADIAN;
                     IsolatedStorageSettings.ApplicationSettings.Save();
                 }
                 else if (iCurrentDRG == RADIAN)
@@ -2311,7 +2309,7 @@ namespace ScientificCalculator
                     ButtonDEGRAD.Content = "DEG";
                     DegreeOrRadianDisplay.Text = "DEG";
                     DegreeOrRadianDisplay.TextAlignment = TextAlignment.Left;
-                    IsolatedStorageSettings.ApplicationSettings["Degree"] = 1;
+                    IsolatedStorageSettings.ApplicationSettings["Degree"] = DEGREE;
                     IsolatedStorageSettings.ApplicationSettings.Save(); 					
                 }
             }
