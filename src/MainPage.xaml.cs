@@ -452,7 +452,7 @@ namespace ScientificCalculator
                     {
                         // After ')' the function name is placed in front of the matching '('
                         // group. For example, "2+(3+4)" becomes "2+sqr(3+4)".
-                        int iClosedBracketPos = GetStartPositionToUpdateSecondayDisplay();
+                        int iClosedBracketPos = GetStartPositionToUpdateSecondaryDisplay();
                         if (m_bSingleOperandOperator)
                         {
                             // If a unary function was applied just before, the argument starts
@@ -1604,12 +1604,12 @@ namespace ScientificCalculator
 
         /* Helper method that returns the start position(to insert a new operand) in the second display
          * when updating totally surrounded operands */
-        private int GetStartPositionToUpdateSecondayDisplay()
+        private int GetStartPositionToUpdateSecondaryDisplay()
         {
-            int dClosedBracketPos = 0;
-            char[] cChar = {'(', ')'};
+            int iClosedBracketPos = 0;
+            char[] cBrackets = {'(', ')'};
             int iCurrentBracketCount = 0;
-            bool breturn = false;
+            bool bResumeScan = false;
 
             // The loop counter is iCurrentBracketCount, not the string index. Each pass records
             // one more ')' to be matched before the string index is moved back to the previous
@@ -1620,20 +1620,20 @@ namespace ScientificCalculator
                 // at or before this point is an opening one. This is the test for having reached
                 // an unmatched '('.
                 if (SecondaryDisplayBox.Text.LastIndexOf('(', iCurrentStringCount - 1) ==
-                    SecondaryDisplayBox.Text.LastIndexOfAny(cChar, iCurrentStringCount - 1))
+                    SecondaryDisplayBox.Text.LastIndexOfAny(cBrackets, iCurrentStringCount - 1))
                 {
-                    dClosedBracketPos = iCurrentStringCount;
+                    iClosedBracketPos = iCurrentStringCount;
                     // A ')' whose '(' is not shown, such as one cut off by the 36-character
                     // limit, is matched with the start of the text.
-                    while (iCurrentBracketCount > 0 && dClosedBracketPos > 0)
+                    while (iCurrentBracketCount > 0 && iClosedBracketPos > 0)
                     {
-                        if (SecondaryDisplayBox.Text.LastIndexOf('(', dClosedBracketPos - 1) ==
-                            SecondaryDisplayBox.Text.LastIndexOfAny(cChar, dClosedBracketPos - 1))
+                        if (SecondaryDisplayBox.Text.LastIndexOf('(', iClosedBracketPos - 1) ==
+                            SecondaryDisplayBox.Text.LastIndexOfAny(cBrackets, iClosedBracketPos - 1))
                         {
                             // Steps back to the previous '(' and uses up one pending ')' for each
                             // step.
-                            dClosedBracketPos = SecondaryDisplayBox.Text.LastIndexOf('(', dClosedBracketPos - 1);
-                            breturn = false;
+                            iClosedBracketPos = SecondaryDisplayBox.Text.LastIndexOf('(', iClosedBracketPos - 1);
+                            bResumeScan = false;
                             iCurrentBracketCount--;
                         }
                         else
@@ -1642,12 +1642,12 @@ namespace ScientificCalculator
                             // nested group. The outer scan resumes from that ')' and keeps the
                             // bracket count already gathered.
                             iCurrentStringCount =
-                            SecondaryDisplayBox.Text.LastIndexOfAny(cChar, dClosedBracketPos - 1);
-                            breturn = true;
+                            SecondaryDisplayBox.Text.LastIndexOfAny(cBrackets, iClosedBracketPos - 1);
+                            bResumeScan = true;
                             break;
                         }
                     }
-                    if (breturn)
+                    if (bResumeScan)
                     {
                         continue;
                     }
@@ -1655,9 +1655,9 @@ namespace ScientificCalculator
                 }
                 // With no '(' found, this moves to the previous bracket of either kind.
                 // LastIndexOfAny returns -1 when none is left, which ends the loop.
-                iCurrentStringCount = SecondaryDisplayBox.Text.LastIndexOfAny(cChar, iCurrentStringCount - 1);
+                iCurrentStringCount = SecondaryDisplayBox.Text.LastIndexOfAny(cBrackets, iCurrentStringCount - 1);
             }
-            return Math.Max(dClosedBracketPos, 0);
+            return Math.Max(iClosedBracketPos, 0);
         }
 
         /* This method handles the operation between two numbers and returns the result
@@ -2248,16 +2248,16 @@ namespace ScientificCalculator
 
                     // return open bracket with the outermost bracket's variables for addition and
                     // multiplication operator precedence
-                    stBracket stackBracketPrecendence = listBracketPrecedence.ElementAt(m_iOpenBracketNumber - 1);
-                    m_sOperatorThree = stackBracketPrecendence.Operator;
-                    m_dOperandThree = stackBracketPrecendence.Operand;
+                    stBracket stackBracketPrecedence = listBracketPrecedence.ElementAt(m_iOpenBracketNumber - 1);
+                    m_sOperatorThree = stackBracketPrecedence.Operator;
+                    m_dOperandThree = stackBracketPrecedence.Operand;
                     // A held-back additive operator restored from outside the bracket turns
                     // precedence back on. A following x or / then binds tighter than it.
                     if (!m_sOperatorThree.Equals(m_sNull))
                     {
                         m_bPrecedence = true;
                     }
-                    listBracketPrecedence.Remove(stackBracketPrecendence);
+                    listBracketPrecedence.Remove(stackBracketPrecedence);
 
                     m_bOperatorPressed = false;
                     m_dOperandTwo = 0;
