@@ -199,12 +199,12 @@ namespace ScientificCalculator
             for (int iButtonIndex = 0; iButtonIndex <= 9; iButtonIndex++)
             {
                 string sCurrentButtonName = m_sButton + iButtonIndex.ToString();
-                var ButtonCurrent = (Button)LayoutRoot.FindName(sCurrentButtonName);
+                var buttonCurrent = (Button)LayoutRoot.FindName(sCurrentButtonName);
                 // The index is copied into a local declared inside the loop, so each lambda keeps
                 // its own digit and not the final loop value.
-                int iCurrentButtonCount = iButtonIndex;
+                int iButtonDigit = iButtonIndex;
 
-                ButtonCurrent.Click += (sender, e) =>
+                buttonCurrent.Click += (sender, e) =>
                 {
                     if (!m_bError)
                     {
@@ -218,7 +218,7 @@ namespace ScientificCalculator
                             {
                                 if (ShiftPressed())
                                 {
-                                    switch (iCurrentButtonCount)
+                                    switch (iButtonDigit)
                                     {
                                         // Shift+2 enters pi and shift+3 enters e. Other shifted
                                         // digits only beep.
@@ -236,7 +236,7 @@ namespace ScientificCalculator
                                 }
                                 else
                                 {
-                                    UpdatePrimaryDisplay(PrimaryDisplayBox.Text + iCurrentButtonCount.ToString());
+                                    UpdatePrimaryDisplay(PrimaryDisplayBox.Text + iButtonDigit.ToString());
                                 }
                             }
                             else
@@ -271,7 +271,7 @@ namespace ScientificCalculator
                                 // unchanged.
                                 if (ShiftPressed())
                                 {
-                                    switch (iCurrentButtonCount)
+                                    switch (iButtonDigit)
                                     {
                                         case 2:
                                             PrimaryDisplayBox.Text = Math.PI.ToString();
@@ -287,7 +287,7 @@ namespace ScientificCalculator
                                 {
                                     // Replaces the display instead of appending, because this
                                     // digit starts a new operand.
-                                    UpdatePrimaryDisplay(iCurrentButtonCount.ToString());
+                                    UpdatePrimaryDisplay(iButtonDigit.ToString());
                                 }
                             }
 
@@ -1101,9 +1101,9 @@ namespace ScientificCalculator
                 {
                     UpdateSecondaryDisplay_SingleOperand(m_sCube);
                     // Shift gives the cube. For example, 3 gives 27 and 2 gives 8.
-                    double dSqValue = ComputePower(double.Parse(PrimaryDisplayBox.Text), 3.0);
-                    string sSqValue = dSqValue.ToString(CultureInfo.CurrentCulture);
-                    UpdatePrimaryDisplay(sSqValue);
+                    double dCubeValue = ComputePower(double.Parse(PrimaryDisplayBox.Text), 3.0);
+                    string sCubeValue = dCubeValue.ToString(CultureInfo.CurrentCulture);
+                    UpdatePrimaryDisplay(sCubeValue);
                 }
                 else
                 {
@@ -1378,8 +1378,8 @@ namespace ScientificCalculator
                 else
                 {// computation for 10 common logarithm
                     UpdateSecondaryDisplay_SingleOperand(m_sLog);
-                    string sLnValue = Math.Log10(double.Parse(PrimaryDisplayBox.Text)).ToString(CultureInfo.CurrentCulture);
-                    UpdatePrimaryDisplay(sLnValue);                    
+                    string sLogValue = Math.Log10(double.Parse(PrimaryDisplayBox.Text)).ToString(CultureInfo.CurrentCulture);
+                    UpdatePrimaryDisplay(sLogValue);                    
                 }
 
                 SetSecondaryAlreadyUpdatedFlag(true);
@@ -1614,15 +1614,15 @@ namespace ScientificCalculator
             // The loop counter is iCurrentBracketCount, not the string index. Each pass records
             // one more ')' to be matched before the string index is moved back to the previous
             // bracket.
-            for (int iCurrentStringCount = SecondaryDisplayBox.Text.Length; iCurrentStringCount > 0; iCurrentBracketCount++)
+            for (int iCurrentStringPos = SecondaryDisplayBox.Text.Length; iCurrentStringPos > 0; iCurrentBracketCount++)
             {
                 // LastIndexOf('(') equals LastIndexOfAny('(' or ')') only when the closest bracket
                 // at or before this point is an opening one. This is the test for having reached
                 // an unmatched '('.
-                if (SecondaryDisplayBox.Text.LastIndexOf('(', iCurrentStringCount - 1) ==
-                    SecondaryDisplayBox.Text.LastIndexOfAny(cBrackets, iCurrentStringCount - 1))
+                if (SecondaryDisplayBox.Text.LastIndexOf('(', iCurrentStringPos - 1) ==
+                    SecondaryDisplayBox.Text.LastIndexOfAny(cBrackets, iCurrentStringPos - 1))
                 {
-                    iClosedBracketPos = iCurrentStringCount;
+                    iClosedBracketPos = iCurrentStringPos;
                     // A ')' whose '(' is not shown, such as one cut off by the 36-character
                     // limit, is matched with the start of the text.
                     while (iCurrentBracketCount > 0 && iClosedBracketPos > 0)
@@ -1641,7 +1641,7 @@ namespace ScientificCalculator
                             // A ')' sits between the matched '(' and this one, so it starts a
                             // nested group. The outer scan resumes from that ')' and keeps the
                             // bracket count already gathered.
-                            iCurrentStringCount =
+                            iCurrentStringPos =
                             SecondaryDisplayBox.Text.LastIndexOfAny(cBrackets, iClosedBracketPos - 1);
                             bResumeScan = true;
                             break;
@@ -1655,7 +1655,7 @@ namespace ScientificCalculator
                 }
                 // With no '(' found, this moves to the previous bracket of either kind.
                 // LastIndexOfAny returns -1 when none is left, which ends the loop.
-                iCurrentStringCount = SecondaryDisplayBox.Text.LastIndexOfAny(cBrackets, iCurrentStringCount - 1);
+                iCurrentStringPos = SecondaryDisplayBox.Text.LastIndexOfAny(cBrackets, iCurrentStringPos - 1);
             }
             return Math.Max(iClosedBracketPos, 0);
         }
@@ -1825,7 +1825,7 @@ namespace ScientificCalculator
             if (!m_bError)
             {
                 string sOperand = PrimaryDisplayBox.Text;
-                bool bSpecialpress = false;
+                bool bRepeatedAssignment = false;
 
                 // compute bracket operation when power or root operator is active
                 if (m_sOperatorPressed.Equals(m_sPowOperator) || m_sOperatorPressed.Equals(m_sRootOperator))
@@ -1846,7 +1846,7 @@ namespace ScientificCalculator
                     {
                         m_sOperatorPressed = m_sPreviousOperator;
                         m_dOperandOne = double.Parse(PrimaryDisplayBox.Text);
-                        bSpecialpress = true;
+                        bRepeatedAssignment = true;
                     }
                     else
                     {
@@ -1878,7 +1878,7 @@ namespace ScientificCalculator
                 // The last typed operand is appended only for a plain binary finish. It is not
                 // appended after a repeated '=', a unary function, or a display already composed
                 // by a bracket or function.
-                if (!m_sOperatorPressed.Equals(m_sNull) && !bSpecialpress && !m_bSingleOperandOperator && !m_bSecondaryAlreadyUpdated)
+                if (!m_sOperatorPressed.Equals(m_sNull) && !bRepeatedAssignment && !m_bSingleOperandOperator && !m_bSecondaryAlreadyUpdated)
                 {
                     UpdateSecondaryDisplay(SecondaryDisplayBox.Text + sOperand);
                 }
