@@ -341,11 +341,11 @@ namespace ScientificCalculator
             double dValue = 0.0;
 
             // Allows 23 characters or less in calcultor display
-            if ((strValue.Length <= 23))
+            if (strValue.Length <= 23)
             {
                 // An empty string counts as zero here, which is how delete and reset return the
                 // display to "0". Text that fails to parse is dropped silently.
-                if ((string.IsNullOrEmpty(strValue)) || (double.TryParse(strValue, out dValue)))
+                if (string.IsNullOrEmpty(strValue) || double.TryParse(strValue, out dValue))
                 {
                     // input string is a double
                     if (dValue == 0.0)
@@ -363,7 +363,7 @@ namespace ScientificCalculator
                     {
                         // Clears a displayed 0 before a non-zero value replaces it. This parse
                         // needs the current text to be numeric.
-                        if ((double.Parse(PrimaryDisplayBox.Text) == 0))
+                        if (double.Parse(PrimaryDisplayBox.Text) == 0)
                         {
                             PrimaryDisplayBox.Text = m_sNull;
                         }
@@ -402,7 +402,7 @@ namespace ScientificCalculator
             if (!m_bError)
             {
                 // update condition to show multiple bracket & their operand in secondary display
-                if ((SecondaryAlreadyUpdated() && !string.IsNullOrEmpty(strValue)))
+                if (SecondaryAlreadyUpdated() && !string.IsNullOrEmpty(strValue))
                 {
                     // When the display already holds a composed expression, such as one built by a
                     // bracket or a unary function, only the last character of the new string is
@@ -417,9 +417,7 @@ namespace ScientificCalculator
                 // shows "<<" plus characters 6 to 39.
                 if (iLen > 36)
                 {
-                    string strSubValue = strValue.Substring(iLen - 34);
-                    strSubValue = m_sLeftShiftOperator + strSubValue;
-                    SecondaryDisplayBox.Text = strSubValue;
+                    SecondaryDisplayBox.Text = m_sLeftShiftOperator + strValue.Substring(iLen - 34);
                 }
                 else
                 {
@@ -1413,8 +1411,7 @@ namespace ScientificCalculator
                     }
                     else
                     {
-                        string sDecimalPart = m_sZero;
-                        UpdatePrimaryDisplay(sDecimalPart);
+                        UpdatePrimaryDisplay(m_sZero);
                     }
                 }
                 else
@@ -1780,8 +1777,7 @@ namespace ScientificCalculator
             }
 
             // n!/(r!(n-r)!). For example, n=5 and r=2 gives 120/(2x6)=10.
-            double combValue = Factorial(n)/(Factorial(r)*Factorial(n - r));
-            return combValue;
+            return Factorial(n)/(Factorial(r)*Factorial(n - r));
         }
 
         /* This method computes permutation for statistical computations */
@@ -1797,8 +1793,7 @@ namespace ScientificCalculator
             }
 
             // n!/(n-r)!. For example, n=5 and r=2 gives 120/6=20.
-            double permValue = Factorial(n)/Factorial(n - r);
-            return permValue;
+            return Factorial(n)/Factorial(n - r);
         }
 
         /* Called when buttons are pressed and operation
@@ -2061,7 +2056,7 @@ namespace ScientificCalculator
             if (!m_bError)
             {
                 string strValue = PrimaryDisplayBox.Text;
-                if (!(string.IsNullOrEmpty(strValue)))
+                if (!string.IsNullOrEmpty(strValue))
                 {
                     // Removes the last character. A single digit falls back to "0" through
                     // UpdatePrimaryDisplay's empty-string handling.
@@ -2086,7 +2081,7 @@ namespace ScientificCalculator
 
         private void ButtonOpenBracket_Click(object sender, RoutedEventArgs e)
         {
-            OpenBracket((false));
+            OpenBracket(false);
         }
 
         private void ButtonCloseBracket_Click(object sender, RoutedEventArgs e)
@@ -2206,7 +2201,7 @@ namespace ScientificCalculator
             {
                 // disable closing of bracket if no bracket is open, or if an operator
                 // is pressed that is not a single operand operator
-                if (!(m_iOpenBracketNumber == 0) && (!m_bOperatorPressed || m_bSingleOperandOperator))
+                if (m_iOpenBracketNumber != 0 && (!m_bOperatorPressed || m_bSingleOperandOperator))
                 {
                     string sOperand = PrimaryDisplayBox.Text;
 
