@@ -675,7 +675,7 @@ namespace ScientificCalculator
 
                     // Operand two is cleared so that the value shown next is taken as the new
                     // right operand.
-                    m_dOperandTwo = 0; // clearing operand three in the temporary circuit for UI's secondary display purposes
+                    m_dOperandTwo = 0; // clearing operand two in the temporary circuit for UI's secondary display purposes
                     m_bOperatorPressed = true;
                     m_sPreviousOperator = sPreviousOperator;
                     m_sOperatorPressed = m_sAdditionOperator;
@@ -790,7 +790,7 @@ namespace ScientificCalculator
                         m_dOperandOne = ComputeResult(true);
                     }
 
-                    m_dOperandTwo = 0; // clearing operand three in the temporary circuit for UI's secondary display purposes
+                    m_dOperandTwo = 0; // clearing operand two in the temporary circuit for UI's secondary display purposes
                     m_bOperatorPressed = true;
                     // Here the previous operator is read after the branches above, so any change
                     // they make to m_sOperatorPressed is carried into the value used by '='.
@@ -912,7 +912,7 @@ namespace ScientificCalculator
                         m_dOperandOne = ComputeResult(true);
                     }
 
-                    m_dOperandTwo = 0; // clearing operand three in the temporary circuit for UI's secondary display purposes
+                    m_dOperandTwo = 0; // clearing operand two in the temporary circuit for UI's secondary display purposes
                     m_bOperatorPressed = true;
                     m_sPreviousOperator = m_sOperatorPressed;
                     m_sOperatorPressed = m_sDivisionOperator;
@@ -1039,7 +1039,7 @@ namespace ScientificCalculator
                         m_dOperandOne = ComputeResult(true);
                     }
 
-                    m_dOperandTwo = 0; // clearing operand three in the temporary circuit for UI's secondary display purposes
+                    m_dOperandTwo = 0; // clearing operand two in the temporary circuit for UI's secondary display purposes
                     m_bOperatorPressed = true;
                     m_sPreviousOperator = sPreviousOperator;
                     m_sOperatorPressed = m_sSubtractionOperator;
@@ -1081,7 +1081,7 @@ namespace ScientificCalculator
                 PlayBeep();
             }
         }
-        #endregion Operator Methods
+        #endregion Button Onclick Methods
 
         #region Unary Computations
 
@@ -1967,7 +1967,7 @@ namespace ScientificCalculator
                     m_dOperandOne = ComputeResult(true);
                 }
 
-                m_dOperandTwo = 0; // clearing operand three in the temporary circuit for UI's secondary display purposes
+                m_dOperandTwo = 0; // clearing operand two in the temporary circuit for UI's secondary display purposes
                 m_sPreviousOperator = m_sOperatorPressed;
                 // Shift gives y-th root. The displayed number is the radicand, and the next number
                 // entered is the root degree.
